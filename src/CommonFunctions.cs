@@ -180,14 +180,20 @@ namespace SatelliteServerConfigV4
 		public ArrayList GetMACIDs()
 		{
 			ArrayList alMacIds = new ArrayList();
-			System.Management.ManagementClass oMc = new System.Management.ManagementClass("Win32_NetworkAdapterConfiguration");
-			System.Management.ManagementObjectCollection moc = oMc.GetInstances();
-			foreach (System.Management.ManagementObject mo in moc)
+			// Disposed here, so the WMI handles don't stay open until finalization
+			using (System.Management.ManagementClass oMc = new System.Management.ManagementClass("Win32_NetworkAdapterConfiguration"))
+			using (System.Management.ManagementObjectCollection moc = oMc.GetInstances())
 			{
-				// Only adapters with IP enabled contribute a MAC address.
-				if ((bool)mo["IPEnabled"] == true)
+				foreach (System.Management.ManagementObject mo in moc)
 				{
-					alMacIds.Add(mo["MacAddress"].ToString());
+					using (mo)
+					{
+						// Only adapters with IP enabled contribute a MAC address.
+						if ((bool)mo["IPEnabled"] == true)
+						{
+							alMacIds.Add(mo["MacAddress"].ToString());
+						}
+					}
 				}
 			}
 

@@ -1,7 +1,8 @@
 // Stand-in for Windows Management Instrumentation (System.Management). Mono's System.Management
 // throws NotImplementedException for WMI queries, so off Windows this file is compiled in instead.
-// It knows one class, Win32_NetworkAdapterConfiguration, read from NetworkInterface.
+// It knows one class, Win32_NetworkAdapterConfiguration, read from NetworkInterface; Dispose frees nothing.
 using System.Collections;
+using System.ComponentModel;
 using System.Net.NetworkInformation;
 
 namespace System.Management
@@ -9,7 +10,7 @@ namespace System.Management
 	/// <summary>
 	/// Stand-in for a WMI class.
 	/// </summary>
-	public class ManagementClass
+	public class ManagementClass : Component
 	{
 		private string szPath;
 
@@ -45,7 +46,7 @@ namespace System.Management
 	/// <summary>
 	/// Stand-in for the objects a WMI query returns.
 	/// </summary>
-	public class ManagementObjectCollection : IEnumerable
+	public class ManagementObjectCollection : Component, IEnumerable
 	{
 		private ArrayList alObjects;
 
@@ -64,7 +65,7 @@ namespace System.Management
 	/// <summary>
 	/// Stand-in for one WMI object.
 	/// </summary>
-	public class ManagementObject
+	public class ManagementObject : Component
 	{
 		private Hashtable htProperties;
 
