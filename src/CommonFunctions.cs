@@ -101,9 +101,9 @@ namespace SatelliteServerConfigV4
 		public void GetProxyDetailsFromConfigFile(ref string ProxyURL, ref  string ProxyUserName, ref  string ProxyPassword)
 		{
 			string szMsg = string.Empty;
-			string szTemp1 = string.Empty;
-			string szTemp2 = string.Empty;
-			string szTemp3 = string.Empty;
+			string szEncryptedProxyURL = string.Empty;
+			string szEncryptedProxyUserName = string.Empty;
+			string szEncryptedProxyPassword = string.Empty;
 
 			// Outputs are cleared first, so any field that is missing or fails to decrypt comes
 			// back empty instead of keeping the caller's value. Each field is read independently.
@@ -113,16 +113,16 @@ namespace SatelliteServerConfigV4
 
 			// Only a return of 1 from both the read and the decrypt is accepted, and any NUL
 			// characters in the decrypted text are then dropped.
-			if (Tools.ReadConfigData(ConfigAppName, ConfigFileFields.ProxyURL, ref szTemp1, ConfigurationFileName, ref szMsg) == 1)
-				if (Cryptography.Decrypt_String(szTemp1, ref ProxyURL, ref szMsg) == 1)
+			if (Tools.ReadConfigData(ConfigAppName, ConfigFileFields.ProxyURL, ref szEncryptedProxyURL, ConfigurationFileName, ref szMsg) == 1)
+				if (Cryptography.Decrypt_String(szEncryptedProxyURL, ref ProxyURL, ref szMsg) == 1)
 					ProxyURL = ProxyURL.Replace("\0", "");
 
-			if (Tools.ReadConfigData(ConfigAppName, ConfigFileFields.ProxyUserName, ref szTemp2, ConfigurationFileName, ref szMsg) == 1)
-				if (Cryptography.Decrypt_String(szTemp2, ref ProxyUserName, ref szMsg) == 1)
+			if (Tools.ReadConfigData(ConfigAppName, ConfigFileFields.ProxyUserName, ref szEncryptedProxyUserName, ConfigurationFileName, ref szMsg) == 1)
+				if (Cryptography.Decrypt_String(szEncryptedProxyUserName, ref ProxyUserName, ref szMsg) == 1)
 					ProxyUserName = ProxyUserName.Replace("\0", "");
 
-			if (Tools.ReadConfigData(ConfigAppName, ConfigFileFields.ProxyPassword, ref szTemp3, ConfigurationFileName, ref szMsg) == 1)
-				if (Cryptography.Decrypt_String(szTemp3, ref ProxyPassword, ref szMsg) == 1)
+			if (Tools.ReadConfigData(ConfigAppName, ConfigFileFields.ProxyPassword, ref szEncryptedProxyPassword, ConfigurationFileName, ref szMsg) == 1)
+				if (Cryptography.Decrypt_String(szEncryptedProxyPassword, ref ProxyPassword, ref szMsg) == 1)
 					ProxyPassword = ProxyPassword.Replace("\0", "");
 
 		}
